@@ -1,0 +1,10 @@
+namespace UnityStandardAssets.ImageEffects
+{
+    public enum LensflareStyle34
+    {
+        Ghosting,
+        Anamorphic,
+        Combined,
+    }
+
+}
