@@ -10,7 +10,7 @@ public class script : MonoBehaviour
     
 
     public AudioSource back;
-    void start()
+    void Start()
     {
         back = GetComponent<AudioSource>();
         back.Play();
