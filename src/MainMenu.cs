@@ -47,7 +47,7 @@ public class MainMenu : MonoBehaviour {
 	{
 		volumeslider.value = PlayerPrefs.GetFloat("volume");
 	}
-	private void Save()
+	public void Save()
 	{
 		// Both static sources must already be set by their Start calls.
 		Audio.red.volume = volumeslider.value;
