@@ -22,8 +22,8 @@ public static class Program
         var menu = new GameObject("Menu");
         menu.AddComponent<MainMenu>().volumeslider = Slider("Volume", 0);
         menu.AddComponent<Setplaytime>().sdr = Slider("Playtime", 100);
-        Red();
-        Green();
+        Sound<Audio>("Red");
+        Sound<Audio2>("Green");
     }
 
     static void Game()
@@ -44,8 +44,8 @@ public static class Program
         Box("Cube", "Cube", new Vector3(3, 0.5f, 0));
         Box("Cube", "Cube", new Vector3(0, 0.5f, 3));
         Box("Sphere", "Sphere", new Vector3(-3, 0.5f, 0));
-        ball.ad = Red();
-        ball.ad2 = Green();
+        ball.ad = Sound<Audio>("Red");
+        ball.ad2 = Sound<Audio2>("Green");
 
         var camera = new GameObject("Camera");
         camera.AddComponent<Camera>();
@@ -88,17 +88,10 @@ public static class Program
         return box;
     }
 
-    static Audio Red()
+    static T Sound<T>(string name) where T : Component, new()
     {
-        var red = new GameObject("Red");
-        red.AddComponent<AudioSource>();
-        return red.AddComponent<Audio>();
-    }
-
-    static Audio2 Green()
-    {
-        var green = new GameObject("Green");
-        green.AddComponent<AudioSource>();
-        return green.AddComponent<Audio2>();
+        var sound = new GameObject(name);
+        sound.AddComponent<AudioSource>();
+        return sound.AddComponent<T>();
     }
 }
