@@ -15,7 +15,7 @@ public class Gameover : MonoBehaviour {
     {
         // This resets the counters like playgame but keeps the current Timer.timeleft.
         script.count = -1;
-        Score.i = 0;
+        Score.points = 0;
         SceneManager.LoadScene(1);
     }
 }

@@ -33,7 +33,7 @@ public class MainMenu : MonoBehaviour {
   
         // The count starts at -1, and the timer is reset to 100.
         script.count = -1;
-        Score.i = 0;
+        Score.points = 0;
         Timer.timeleft = 100;
         SceneManager.LoadScene(1);
     }

@@ -5,7 +5,7 @@ public class ResumeMenu : MonoBehaviour {
 
 
     /// <summary>
-    /// This reloads scene 1 fresh; only static values such as Score.i carry over.
+    /// This reloads scene 1 fresh; only static values such as Score.points carry over.
     /// </summary>
     public void resume()
     {

@@ -85,11 +85,11 @@ public class script : MonoBehaviour
 
         if(info.collider.tag == "Sphere")
         {
-            Score.i-=100;
+            Score.points-=100;
         }
         if(info.collider.tag == "Cube")
         {
-            Score.i+=100;
+            Score.points+=100;
         }
        count++;
     }

@@ -10,7 +10,7 @@ public class Setplaytime : MonoBehaviour {
     {
 
         script.count = -1;
-        Score.i = 0;
+        Score.points = 0;
     }
     public void letsplay()
     {

@@ -22,12 +22,12 @@ public class GameTests
     [Fact]
     public void Playgame_resets_the_counters_and_opens_the_game_with_its_hud()
     {
-        Score.i = 500;
+        Score.points = 500;
         script.count = 7;
         Timer.timeleft = 3;
         string output = Play("click playgame");
         Assert.Equal("scene 1", Last(output, "scene"));
-        Assert.Equal((0, 0, 100), (Score.i, script.count, Timer.timeleft));
+        Assert.Equal((0, 0, 100), (Score.points, script.count, Timer.timeleft));
         Assert.Contains("Score: 0\nCount: 0\nTime: 00:100", output);
     }
 
@@ -48,7 +48,7 @@ public class GameTests
     [Fact]
     public void Continue_keeps_score_count_and_time()
     {
-        Score.i = 200;
+        Score.points = 200;
         script.count = 4;
         Timer.timeleft = 42;
         Assert.Contains("Score: 200\nCount: 5\nTime: 00:42", Play("click Continue"));
@@ -60,9 +60,9 @@ public class GameTests
     [Fact]
     public void Letsplay_opens_the_game_with_the_whole_seconds_set()
     {
-        Score.i = 300;
+        Score.points = 300;
         Assert.Contains("Time: 00:30", Play("click settime;slide Playtime 30.7;click letsplay"));
-        Assert.Equal((0, 30), (Score.i, Timer.timeleft));
+        Assert.Equal((0, 30), (Score.points, Timer.timeleft));
     }
 
     [Theory]
@@ -89,7 +89,7 @@ public class GameTests
         Assert.Contains("YOU COLLIDED WITH AN Cube AT YOUR 0 COLLISION\nGreen plays at volume 1", output);
         Assert.Contains("Score: 100\nCount: 1", output);
         Assert.Contains("YOU COLLIDED WITH AN Sphere AT YOUR 1 COLLISION\nRed plays at volume 1", output);
-        Assert.Equal((0, 2), (Score.i, script.count));
+        Assert.Equal((0, 2), (Score.points, script.count));
         Assert.Contains(", 0.50, 0.00)", Last(output, "Player at"));
     }
 
@@ -98,11 +98,11 @@ public class GameTests
     [InlineData("newgame", "scene 1")]
     public void The_clock_counts_down_to_the_game_over_scene_whose_buttons_lead_on(string button, string scene)
     {
-        Score.i = 300;
+        Score.points = 300;
         string output = Play("slide Playtime 2;click letsplay;wait 1;wait 1.1;click " + button);
         Assert.Contains("Time: 00:1\nscene 3\n", output);
         Assert.Equal(scene, Last(output, "scene"));
-        Assert.Equal((button == "newgame" ? 0 : 300, 100), (Score.i, Timer.timeleft));
+        Assert.Equal((button == "newgame" ? 0 : 300, 100), (Score.points, Timer.timeleft));
     }
 
     [Fact]
